@@ -1,0 +1,4 @@
+public enum GameStatus {
+	defaultStatus,
+	Clear
+}

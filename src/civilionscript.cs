@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class civilionscript : MonoBehaviour {
+	public static bool Ismove;
+}
