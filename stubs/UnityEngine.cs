@@ -94,6 +94,7 @@ namespace UnityEngine
 		List<IEnumerator> routines = new List<IEnumerator>();
 
 		public static void print(object message) { Debug.Log(message); }
+
 		public void StartCoroutine(string methodName)
 		{
 			IEnumerator routine = (IEnumerator)GetType().GetMethod(methodName).Invoke(this, null);
@@ -129,6 +130,7 @@ namespace UnityEngine
 		}
 
 		public static void Press(KeyCode key) { Input.next = key; }
+
 		public static void NewScene()
 		{
 			foreach (GameObject gameObject in GameObject.all) Object.Destroy(gameObject);
