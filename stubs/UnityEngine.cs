@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			obj.destroyed = true;
-			if (obj is GameObject gameObject) gameObject.components.ForEach(component => component.destroyed = true);
+			if (obj is GameObject) ((GameObject)obj).components.ForEach(component => component.destroyed = true);
 		}
 
 		public static implicit operator bool(Object obj) { return obj != null && !obj.destroyed; }
@@ -154,7 +154,7 @@ namespace UnityEngine
 		public float x, y, z;
 		public static readonly Vector3 zero = new Vector3(0, 0, 0), forward = new Vector3(0, 0, 1);
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 normalized { get { float m = MathF.Sqrt(x * x + y * y + z * z); return m > 1e-5f ? new Vector3(x / m, y / m, z / m) : zero; } }
+		public Vector3 normalized { get { float m = (float)Math.Sqrt(x * x + y * y + z * z); return m > 1e-5f ? new Vector3(x / m, y / m, z / m) : zero; } }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public override string ToString() { return Format(x, y, z); }
@@ -170,7 +170,7 @@ namespace UnityEngine
 			Quaternion q = new Quaternion { x = a.y * b.z - a.z * b.y, y = a.z * b.x - a.x * b.z, z = a.x * b.y - a.y * b.x, w = 1 + a.x * b.x + a.y * b.y + a.z * b.z };
 			if (q.w < 1e-6f)
 				q = Math.Abs(a.x) > Math.Abs(a.z) ? new Quaternion { x = -a.y, y = a.x } : new Quaternion { y = -a.z, z = a.y };
-			float n = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion { x = q.x / n, y = q.y / n, z = q.z / n, w = q.w / n };
 		}
 
